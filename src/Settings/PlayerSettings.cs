@@ -8,7 +8,6 @@ using System.Windows.Forms.Design;
 using Brarovo.Common;
 using Brarovo.Framework.Attributes;
 using Brarovo.Framework.Common;
-using Brarovo.VideoUtils.Settings;
 using Brarovo.VideoUtils.UI.Properties;
 
 namespace Brarovo.UI.VideoUtils.Settings {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Brarovo.UI.VideoUtils.Player;
 using Brarovo.UI.VideoUtils.Settings;
 using Brarovo.VideoUtils.Protocol;
 

@@ -1,0 +1,21 @@
+using System;
+
+namespace Brarovo.Framework.Common
+{
+    public class BrarovoException : Exception
+    {
+        public BrarovoException()
+        {
+        }
+
+        public BrarovoException(string message)
+            : base(message)
+        {
+        }
+
+        public BrarovoException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}

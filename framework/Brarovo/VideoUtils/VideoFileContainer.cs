@@ -1,0 +1,8 @@
+namespace Brarovo.VideoUtils
+{
+    public enum VideoFileContainer
+    {
+        AviFormat,
+        WmfFormat
+    }
+}

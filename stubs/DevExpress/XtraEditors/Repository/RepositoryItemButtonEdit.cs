@@ -1,0 +1,32 @@
+// Stand-in for the DevExpress WinForms suite: settings of editors with buttons.
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+    {
+        private TextEditStyles textEditStyle;
+
+        public RepositoryItemButtonEdit()
+        {
+            Buttons = new EditorButtonCollection();
+        }
+
+        public EditorButtonCollection Buttons { get; private set; }
+
+        public TextEditStyles TextEditStyle
+        {
+            get { return textEditStyle; }
+            set { textEditStyle = value; OnPropertiesChanged(); }
+        }
+
+        public event ButtonPressedEventHandler ButtonPressed;
+
+        public virtual void RaiseButtonPressed(object sender, ButtonPressedEventArgs e)
+        {
+            var handler = ButtonPressed;
+            if (handler != null)
+                handler(sender, e);
+        }
+    }
+}
