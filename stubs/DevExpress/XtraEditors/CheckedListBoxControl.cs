@@ -16,14 +16,11 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public CheckState CheckState { get; set; }
-        public string Description { get; set; }
 
         internal CheckedListBoxControl Owner { get; set; }
 
         public override string ToString()
         {
-            if (!string.IsNullOrEmpty(Description))
-                return Description;
             return Owner != null ? Owner.GetItemText(Value) : Convert.ToString(Value);
         }
     }

@@ -38,7 +38,6 @@ namespace DevExpress.Utils.Menu
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
         public bool BeginGroup { get; set; }
-        public object Tag { get; set; }
 
         public event EventHandler Click;
 

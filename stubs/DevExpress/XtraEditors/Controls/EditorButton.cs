@@ -46,15 +46,9 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
-            Visible = true;
-            Enabled = true;
         }
 
         public ButtonPredefines Kind { get; set; }
-        public string Caption { get; set; }
-        public bool Visible { get; set; }
-        public bool Enabled { get; set; }
-        public object Tag { get; set; }
     }
 
     public class EditorButtonCollection : Collection<EditorButton>

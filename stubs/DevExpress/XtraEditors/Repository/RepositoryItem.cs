@@ -30,7 +30,6 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean AllowNullInput { get; set; }
         public bool ReadOnly { get; set; }
         public bool ValidateOnEnterKey { get; set; }
-        public object Tag { get; set; }
 
         /// <summary>True between BeginInit and EndInit.</summary>
         public bool IsLoading
