@@ -94,7 +94,7 @@ namespace Brarovo.VideoUtils.Example
 
         private static DateTimePicker NewPicker(DateTime value)
         {
-            return new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd.MM.yyyy HH:mm:ss", Width = 140, Value = value };
+            return new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd.MM.yyyy HH:mm:ss", Width = 165, Value = value };
         }
 
         private static Button NewButton(string text, EventHandler click)

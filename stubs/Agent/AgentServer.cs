@@ -28,7 +28,7 @@ namespace Brarovo.AgentStub
         /// <summary>The committed sample data, copied to the output folder beside the program.</summary>
         public static string SampleDir
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(AgentServer).Assembly.Location), "data"); }
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); }
         }
 
         /// <summary>The data copy the agent works on.</summary>

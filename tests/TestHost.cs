@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Brarovo.AgentStub;
+using Brarovo.Data;
+using Brarovo.Framework;
+using Brarovo.Framework.Data;
+using Brarovo.UI.Common;
+using Brarovo.UI.Common.Helpers;
+using Brarovo.UI.VideoUtils.Settings;
+using Brarovo.VideoUtils.Protocol;
+
+namespace Brarovo.VideoUtils.Tests
+{
+    /// <summary>
+    /// Joins the parts as the example does: a temporary home, the agent stand-in on a free loopback
+    /// port, the agent and its cameras in the EntityManager, and a main form.
+    /// </summary>
+    public sealed class TestHost : IDisposable
+    {
+        public readonly Guid AgentId = Guid.NewGuid();
+        public static readonly Guid Cam1 = new Guid("E0F9716E-3962-4426-8BC8-9C04F11D7466");
+        public static readonly Guid IpCam = new Guid("2A99F180-ACCA-4453-8534-001AD876E431");
+        public static readonly DateTime RecordStart = new DateTime(2026, 12, 1, 10, 0, 0);
+        private static readonly object Gate = new object();
+        public static string Messages = "";
+
+        public AgentServer Agent { get; private set; }
+
+        static TestHost()
+        {
+            var home = Path.Combine(Path.GetTempPath(), "VideoUtilsTests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("VIDEOUTILS_HOME", home);
+            Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
+            MainFormInstance.MainForm = new Form();
+            MainFormInstance.MainForm.CreateControl();
+            ServiceClientFactory.InformationService = new InformationServiceStub();
+            GuiUtil.MessageBoxHandler = (owner, text, caption, icon) =>
+            {
+                Messages += text + "\n";
+                return DialogResult.OK;
+            };
+        }
+
+        public TestHost(string encoder = "other.exe")
+        {
+            Monitor.Enter(Gate);
+            Messages = "";
+            Agent = new AgentServer();
+            Agent.Start(FreePort(), null, encoder);
+            EntityManager.INSTANCE.Put(new Agent { Id = AgentId });
+            foreach (var device in ProtocolHelper.Deserialize<VideoConnectionInfoList>(new WebClient().DownloadString(Agent.Url + ClientCommands.VideoProtocolCmd + ClientCommands.GetDevicesList)).Devices)
+            {
+                EntityManager.INSTANCE.Put(new Camera { Id = device.Id, AgentId = AgentId, NameLocal = device.FriendlyName });
+            }
+            VideoSettings.Instance.AgentAddressSettingses.RemoveAll(s => s.AgentId == AgentId);
+            VideoSettings.Instance.AgentAddressSettingses.Add(new AgentAddressSettings(AgentId) { AgentAddressType = AgentAddressType.Manual, ManualUrl = Agent.Url });
+            VideoSettings.Instance.PlayerSettings = new VideoPlayerSettings();
+            AgentHelper.Clear();
+        }
+
+        public Camera Camera(Guid id)
+        {
+            return EntityManager.INSTANCE.Get<Camera>(id);
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Pumps the UI until the condition holds or the time is up.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > until)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                {
+                    return (T)f.GetValue(o);
+                }
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        public static Control Find(Control root, string name)
+        {
+            return root.Controls.Find(name, true).FirstOrDefault();
+        }
+
+        public void Dispose()
+        {
+            Agent.Stop();
+            AgentHelper.Clear();
+            Monitor.Exit(Gate);
+        }
+    }
+}
