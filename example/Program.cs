@@ -28,6 +28,7 @@ namespace Brarovo.VideoUtils.Example
         [STAThread]
         public static void Main()
         {
+            log4net.Config.BasicConfigurator.Configure();
             Application.EnableVisualStyles();
             var form = new MainForm();
             MainFormInstance.MainForm = form;

@@ -15,6 +15,9 @@ using Brarovo.UI.Common.Helpers;
 using Brarovo.UI.VideoUtils.Settings;
 using Brarovo.VideoUtils.Protocol;
 
+// WinForms under Mono and the shared statics (EntityManager, VideoSettings, the storage dialog's maps) want one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Brarovo.VideoUtils.Tests
 {
     /// <summary>
@@ -107,6 +110,74 @@ namespace Brarovo.VideoUtils.Tests
                 }
             }
             throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Raises a field-like event of the object through its delegate, as the object itself would.
+        /// </summary>
+        public static void Raise(object o, string eventName, EventArgs args)
+        {
+            var handler = Field<Delegate>(o, eventName);
+            if (handler != null)
+            {
+                handler.DynamicInvoke(o, args);
+            }
+        }
+
+        /// <summary>
+        /// An instance of the library's internal type Brarovo.UI.VideoUtils.{name}.
+        /// </summary>
+        public static object New(string name, params object[] args)
+        {
+            return Activator.CreateInstance(typeof(Brarovo.UI.VideoUtils.CameraWrapper).Assembly.GetType("Brarovo.UI.VideoUtils." + name), args);
+        }
+
+        /// <summary>
+        /// A public property of an object whose type the tests cannot name.
+        /// </summary>
+        public static T Prop<T>(object o, string name)
+        {
+            return (T)o.GetType().GetProperty(name).GetValue(o);
+        }
+
+        /// <summary>
+        /// A text of the library's resources.
+        /// </summary>
+        public static string Res(string name)
+        {
+            var type = typeof(Brarovo.UI.VideoUtils.CameraWrapper).Assembly.GetType("Brarovo.VideoUtils.UI.Properties.Resources");
+            return (string)type.GetProperty(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+        }
+
+        /// <summary>
+        /// Runs the action once on the first shown form of type T, from a timer of this thread: to
+        /// drive a modal dialog (click OK) while ShowDialog runs. The form is closed afterwards if
+        /// still open; an exception of the action goes to Messages.
+        /// </summary>
+        public static void OnShown<T>(Action<T> action) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    try
+                    {
+                        action(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        Messages += ex + "\n";
+                    }
+                    if (form.Visible)
+                    {
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
         }
 
         public static Control Find(Control root, string name)

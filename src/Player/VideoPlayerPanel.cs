@@ -660,7 +660,7 @@ namespace Brarovo.UI.VideoUtils.Player
                 }
                 try
                 {
-                    Double seekSeconds = trackBar.Value / 1000;
+                    Double seekSeconds = trackBar.Value / 1000.0;
                     // определяем, какой видеофайл показывать.
                     Int32 newCurrentTask;
                     // Picks the first file whose end on the timeline (OffsetFromStart +

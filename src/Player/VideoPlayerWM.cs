@@ -195,7 +195,7 @@ namespace Brarovo.UI.VideoUtils.Player
 
             // Reassigning URL reloads the media, so it is set only when the file differs and
             // seeking within the current file keeps playback going.
-            if (windowsMediaPlayer.URL != newFileName)
+            if (newFileName != null && windowsMediaPlayer.URL != newFileName)
             {
                 windowsMediaPlayer.URL = newFileName;
             }

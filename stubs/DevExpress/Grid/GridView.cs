@@ -600,7 +600,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                         : new[] { new Point(cx - 4, cy - 2), new Point(cx + 4, cy - 2), new Point(cx, cy + 2) };
                     g.FillPolygon(SystemBrushes.ControlDarkDark, glyph);
                 }
-                TextRenderer.DrawText(g, column.GetCaption(), font, textRect, SystemColors.ControlText, headerFlags);
+                var caption = (headerFlags & TextFormatFlags.SingleLine) != 0 ? Fit(column.GetCaption(), font, textRect.Width) : column.GetCaption();
+                TextRenderer.DrawText(g, caption, font, textRect, SystemColors.ControlText, headerFlags);
             }
             g.DrawLine(SystemPens.ControlDark, 0, headerHeight - 1, width, headerHeight - 1);
 
@@ -638,7 +639,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     var flags = AlignFlags(cell.Options.UseTextOptions ? cell.TextOptions.HAlignment : HorzAlignment.Default, false) |
                                 TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
                     rect.Inflate(-3, 0);
-                    TextRenderer.DrawText(g, text, font, rect, SystemColors.ControlText, flags);
+                    TextRenderer.DrawText(g, Fit(text, font, rect.Width), font, rect, SystemColors.ControlText, flags);
                 }
             }
         }
@@ -671,10 +672,21 @@ namespace DevExpress.XtraGrid.Views.Grid
             var flags = AlignFlags(appearance.TextOptions.HAlignment, IsNumber(value)) | TextFormatFlags.VerticalCenter |
                         TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
             var textRect = new Rectangle(rect.X + 3, rect.Y, rect.Width - 6, rect.Height - 1);
-            TextRenderer.DrawText(g, FormatValue(column, value), appearance.Font ?? font, textRect,
+            TextRenderer.DrawText(g, Fit(FormatValue(column, value), appearance.Font ?? font, textRect.Width), appearance.Font ?? font, textRect,
                                   appearance.ForeColor.IsEmpty ? fore : appearance.ForeColor, flags);
             if (handle == focusedRowHandle && column == focusedColumn && OptionsSelection.EnableAppearanceFocusedCell && grid.Focused)
                 ControlPaint.DrawFocusRectangle(g, new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
+        }
+
+        /// <summary>The text cut with an ellipsis to fit the width (Mono's TextRenderer clips one line instead).</summary>
+        private static string Fit(string text, Font font, int width)
+        {
+            if (string.IsNullOrEmpty(text) || TextRenderer.MeasureText(text, font).Width <= width)
+                return text;
+            int n = text.Length;
+            while (n > 0 && TextRenderer.MeasureText(text.Substring(0, n) + "\u2026", font).Width > width)
+                n--;
+            return text.Substring(0, n) + "\u2026";
         }
 
         protected virtual void OnRowCellStyle(RowCellStyleEventArgs e)
@@ -937,7 +949,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 editorValue = () => textBox.Text;
                 return textBox;
             }
-            edit.EditValue = value;
+            edit.LoadEditValue(value);
             editorValue = () => edit.EditValue;
             var combo = edit as ComboBoxEdit;
             if (combo != null)

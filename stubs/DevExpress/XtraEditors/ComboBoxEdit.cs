@@ -104,6 +104,10 @@ namespace DevExpress.XtraEditors
         {
             var box = ComboBox;
             int index = Properties.Items.IndexOf(EditValue);
+            // A list-only box shows a listed value as a drop-down list (Mono's editable box clips
+            // descenders), any other value in the editable box.
+            box.DropDownStyle = index >= 0 && Properties.TextEditStyle != TextEditStyles.Standard
+                ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
             if (index >= 0 && index < box.Items.Count)
             {
                 box.SelectedIndex = index;

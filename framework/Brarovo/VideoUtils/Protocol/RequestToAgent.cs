@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
+using System.Threading.Tasks;
 using Brarovo.Framework.Common;
 using log4net;
 
@@ -117,11 +118,14 @@ namespace Brarovo.VideoUtils.Protocol
         /// <summary>
         /// Waits for the reply, polling the worker's cancellation, and copies the body into memory.
         /// </summary>
+        /// <summary>
+        /// The blocking read runs on a pool thread: the asynchronous request API would post its
+        /// completion to the caller's synchronization context (the UI thread), which waits here.
+        /// </summary>
         private Stream Run(HttpWebRequest request, BackgroundWorker worker)
         {
-            var result = request.BeginGetResponse(null, null);
-            var deadline = DateTime.Now.AddMilliseconds(timeout);
-            while (!result.AsyncWaitHandle.WaitOne(100))
+            var task = Task.Run(() => Read(request));
+            while (!task.Wait(100))
             {
                 if (worker != null && worker.CancellationPending)
                 {
@@ -129,13 +133,13 @@ namespace Brarovo.VideoUtils.Protocol
                     request.Abort();
                     return null;
                 }
-                if (DateTime.Now > deadline)
-                {
-                    request.Abort();
-                    throw new WebException("Timeout", WebExceptionStatus.Timeout);
-                }
             }
-            using (var response = request.EndGetResponse(result))
+            return task.GetAwaiter().GetResult();
+        }
+
+        private static Stream Read(HttpWebRequest request)
+        {
+            using (var response = request.GetResponse())
             using (var stream = response.GetResponseStream())
             {
                 var memory = new MemoryStream();
