@@ -6,6 +6,7 @@ using Brarovo.Data;
 using Brarovo.Framework;
 using Brarovo.Framework.Data;
 using Brarovo.UI.Common;
+using Brarovo.UI.Common.Helpers;
 using Brarovo.UI.VideoUtils;
 using Brarovo.UI.VideoUtils.Player;
 using Brarovo.UI.VideoUtils.Settings;
@@ -178,7 +179,7 @@ namespace Brarovo.VideoUtils.Example
                 var message = settings.Validate();
                 if (message != null)
                 {
-                    MessageBox.Show(this, message, "Плеер", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    GuiUtil.ShowErrorMessage(this, message);
                     return;
                 }
                 VideoSettings.Instance.PlayerSettings = settings;
