@@ -88,6 +88,10 @@ namespace Brarovo.VideoUtils.Tests
         {
             using (var host = new TestHost())
             {
+                var cfg = host.Agent.Data.Load<VideoStorageCfgList>("storage.json");
+                cfg.Configs[0].StoragePath = "/srv/video";
+                cfg.Configs[1].StoragePath = "/srv/video/kassa1";
+                host.Agent.Data.Save("storage.json", cfg);
                 using (var edit = Open(host, new CameraWrapper(host.Camera(TestHost.IpCam))))
                 {
                     var view = TestHost.Field<GridView>(edit, "gridViewVideoSettings");
@@ -99,7 +103,8 @@ namespace Brarovo.VideoUtils.Tests
                     var tabs = TestHost.Field<XtraTabControl>(edit, "tabControlVideoSettings");
                     tabs.SelectedTabPage = TestHost.Field<XtraTabPage>(edit, "tabDiscSettings");
                     var discs = TestHost.Field<GridView>(edit, "brarovoGridView1");
-                    Assert.Equal(Rows(edit, "discInfo").Count, discs.RowCount);
+                    // One disk holds all three storages; it shows the first one's minimum, and its new minimum goes to all.
+                    Assert.Equal(new[] { 200u }, Rows(edit, "discInfo").Cast<object>().Select(d => TestHost.Prop<uint>(d, "MinDisc")));
                     discs.FocusedRowHandle = 0;
                     Edit(discs, TestHost.Field<GridColumn>(edit, "gridColumn8"), "321");
 
@@ -118,7 +123,7 @@ namespace Brarovo.VideoUtils.Tests
                 Assert.Equal(new[] { "", Cam1, IpCam }, saved.Configs.Select(c => c.VideoDevicePath));
                 Assert.Equal("/srv/video/entrance", saved.Configs[2].StoragePath);
                 Assert.Equal(2592000u, saved.Configs[2].StorageTime);
-                Assert.Equal(321u, saved.Configs[0].MinFreeDisc);
+                Assert.All(saved.Configs, c => Assert.Equal(321L, c.MinFreeDisc));
                 Assert.Equal("smtp.example.org", saved.Notification.SmtpServerUrl);
                 Assert.Equal("203.0.113.99", saved.ProxyConfig.ExternalRouterIp);
                 Assert.Equal(2, saved.ProxyConfig.ProxyItems.Count);
@@ -242,14 +247,16 @@ namespace Brarovo.VideoUtils.Tests
             Assert.Equal(new object[] { IpCam, "/v", 5L, 7L, 129600L, 0 }, new object[] { copy.VideoDevicePath, copy.StoragePath, copy.MaxStorage, copy.MinFreeDisc, copy.StorageTime, copy.FileSaveTime });
 
             // No device path shows the default camera; an unknown one shows none; a chosen camera names the row.
-            Assert.Same(StorageCfg_DefCamera(), TestHost.Prop<CameraWrapper>(TestHost.New("StorageCfg", new VideoStorageCfg { VideoDevicePath = "" }), "Name"));
+            Assert.Same(DefCamera(), TestHost.Prop<CameraWrapper>(TestHost.New("StorageCfg", new VideoStorageCfg { VideoDevicePath = "" }), "Name"));
             var unknown = TestHost.New("StorageCfg", new VideoStorageCfg { VideoDevicePath = Deleted });
             Assert.Null(TestHost.Prop<CameraWrapper>(unknown, "Name"));
             unknown.GetType().GetProperty("Name").SetValue(unknown, cam);
             Assert.Equal(Cam1, TestHost.Prop<string>(unknown, "StorageId"));
+            unknown.GetType().GetProperty("Name").SetValue(unknown, new CameraWrapper(IpCam, "Вход"));
+            Assert.Equal(IpCam, TestHost.Prop<string>(unknown, "StorageId"));
         }
 
-        private static CameraWrapper StorageCfg_DefCamera()
+        private static CameraWrapper DefCamera()
         {
             return (CameraWrapper)TestHost.New("StorageCfg", new VideoStorageCfg()).GetType().GetField("DefCamera").GetValue(null);
         }

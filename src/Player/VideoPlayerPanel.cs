@@ -386,8 +386,7 @@ namespace Brarovo.UI.VideoUtils.Player
 
         private void PlayerEndClip(object sender, EventArgs e)
         {
-            lock(currentTaskList)
-                ProcessEndClip();
+            ProcessEndClip();
         }
 
         private void ProcessEndClip()

@@ -69,7 +69,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         /// </summary>
         public override void Abort()
         {
-
+            finishDownloading = true;
             ready.Set();
             // The client is null before the download starts and after the thread's finally block
             // runs.
