@@ -175,7 +175,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
 
         public void OnFilesNotFound(BaseVideoDownloader d)
         {
-            InPanel(d, () => panel.SetError(string.Format(Resources.VideoDownloaderLocalFileNotFound, d.PlayerTask)));
+            InPanel(d, () => panel.SetError(string.Format(Resources.VideoDownloaderLocalFileNotFound, d.PlayerTask.Camera.NameLocal + ", " + d.PlayerTask.Start)));
         }
 
         public void OnStartDownload(BaseVideoDownloader d, List<string> files)
