@@ -1,6 +1,5 @@
 // Stand-in for the DevExpress WinForms suite: CheckedListBoxControl, a WinForms CheckedListBox of items with a value and a check state.
 using System;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -25,45 +24,12 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
+    public class CheckedListBoxItemCollection : DevExpress.Utils.ChangedCollection<CheckedListBoxItem>
     {
-        internal event EventHandler Changed;
-
         public int Add(object value, bool isChecked)
         {
-            base.Add(new CheckedListBoxItem(value, isChecked ? CheckState.Checked : CheckState.Unchecked));
+            Add(new CheckedListBoxItem(value, isChecked ? CheckState.Checked : CheckState.Unchecked));
             return Count - 1;
-        }
-
-        protected override void InsertItem(int index, CheckedListBoxItem item)
-        {
-            base.InsertItem(index, item);
-            OnChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            OnChanged();
-        }
-
-        protected override void SetItem(int index, CheckedListBoxItem item)
-        {
-            base.SetItem(index, item);
-            OnChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            OnChanged();
-        }
-
-        private void OnChanged()
-        {
-            var handler = Changed;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
         }
     }
 }

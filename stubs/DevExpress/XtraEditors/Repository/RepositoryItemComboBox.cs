@@ -1,17 +1,12 @@
 // Stand-in for the DevExpress WinForms suite: combo box settings (the item list).
 using System;
 using System.Collections;
-using System.Collections.ObjectModel;
 
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>Items of a combo box; Changed is raised after every change.</summary>
-    public class ComboBoxItemCollection : Collection<object>
+    public class ComboBoxItemCollection : DevExpress.Utils.ChangedCollection<object>
     {
-        private int updateCount;
-
-        public event EventHandler Changed;
-
         public void AddRange(IEnumerable items)
         {
             BeginUpdate();
@@ -24,49 +19,6 @@ namespace DevExpress.XtraEditors.Repository
             {
                 EndUpdate();
             }
-        }
-
-        public void BeginUpdate()
-        {
-            updateCount++;
-        }
-
-        public void EndUpdate()
-        {
-            if (updateCount > 0)
-                updateCount--;
-            OnChanged();
-        }
-
-        protected override void InsertItem(int index, object item)
-        {
-            base.InsertItem(index, item);
-            OnChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            OnChanged();
-        }
-
-        protected override void SetItem(int index, object item)
-        {
-            base.SetItem(index, item);
-            OnChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            OnChanged();
-        }
-
-        private void OnChanged()
-        {
-            var handler = Changed;
-            if (updateCount == 0 && handler != null)
-                handler(this, EventArgs.Empty);
         }
     }
 
