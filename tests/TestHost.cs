@@ -180,11 +180,6 @@ namespace Brarovo.VideoUtils.Tests
             timer.Start();
         }
 
-        public static Control Find(Control root, string name)
-        {
-            return root.Controls.Find(name, true).FirstOrDefault();
-        }
-
         public void Dispose()
         {
             Agent.Stop();

@@ -24,7 +24,6 @@ namespace DevExpress.XtraGrid.Columns
             OptionsColumn = new OptionsColumn();
             OptionsFilter = new OptionsColumnFilter();
             AppearanceCell = new AppearanceObject();
-            AppearanceHeader = new AppearanceObject();
             DisplayFormat = new FormatInfo();
             GroupFormat = new FormatInfo();
             Summary = new GridSummaryItemCollection();
@@ -42,7 +41,6 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumn OptionsColumn { get; private set; }
         public OptionsColumnFilter OptionsFilter { get; private set; }
         public AppearanceObject AppearanceCell { get; private set; }
-        public AppearanceObject AppearanceHeader { get; private set; }
         public FormatInfo DisplayFormat { get; private set; }
         public FormatInfo GroupFormat { get; private set; }
         public GridSummaryItemCollection Summary { get; private set; }
@@ -232,44 +230,11 @@ namespace DevExpress.XtraGrid.Columns
     }
 
     /// <summary>The sort columns of a view, first one first; every change sorts the rows again.</summary>
-    public class GridColumnSortInfoCollection : Collection<GridColumnSortInfo>
+    public class GridColumnSortInfoCollection : ChangedCollection<GridColumnSortInfo>
     {
-        private readonly GridView view;
-
         public GridColumnSortInfoCollection(GridView view)
         {
-            this.view = view;
-        }
-
-        public void AddRange(GridColumnSortInfo[] infos)
-        {
-            foreach (var info in infos)
-                Items.Add(info);
-            view.RefreshData();
-        }
-
-        protected override void InsertItem(int index, GridColumnSortInfo item)
-        {
-            base.InsertItem(index, item);
-            view.RefreshData();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            view.RefreshData();
-        }
-
-        protected override void SetItem(int index, GridColumnSortInfo item)
-        {
-            base.SetItem(index, item);
-            view.RefreshData();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            view.RefreshData();
+            Changed += (s, e) => view.RefreshData();
         }
     }
 }

@@ -136,7 +136,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
-            return FormatValue(column, GetRowCellValue(rowHandle, column));
+            return column == null ? string.Empty : column.DisplayFormat.GetDisplayText(GetRowCellValue(rowHandle, column));
         }
 
         /// <summary>Writes a value (converted to the property's type) to the row's property.</summary>
@@ -149,11 +149,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             property.SetValue(row, ConvertValue(value, property.PropertyType));
             footerTexts = null;
             LayoutChanged();
-        }
-
-        public object GetFocusedRowCellValue(GridColumn column)
-        {
-            return GetRowCellValue(focusedRowHandle, column);
         }
 
         public string GetFocusedRowCellDisplayText(GridColumn column)
@@ -255,7 +250,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (sort.Column.SortMode == ColumnSortMode.Custom)
                 {
                     var e = new CustomColumnSortEventArgs(sort.Column, value1, value2, a, b, sort.SortOrder);
-                    OnCustomColumnSort(e);
+                    CustomColumnSort?.Invoke(this, e);
                     handled = e.Handled;
                     result = e.Result;
                 }
@@ -274,13 +269,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (value1.GetType() == value2.GetType() && value1 is IComparable)
                 return ((IComparable)value1).CompareTo(value2);
             return string.Compare(value1.ToString(), value2.ToString(), StringComparison.CurrentCulture);
-        }
-
-        protected virtual void OnCustomColumnSort(CustomColumnSortEventArgs e)
-        {
-            var handler = CustomColumnSort;
-            if (handler != null)
-                handler(this, e);
         }
 
         private void ToggleSort(GridColumn column)
@@ -336,28 +324,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        /// <summary>Text of a cell value under the column's DisplayFormat.</summary>
-        private static string FormatValue(GridColumn column, object value)
-        {
-            if (value == null || value is DBNull)
-                return string.Empty;
-            var format = column != null ? column.DisplayFormat.FormatString : null;
-            var formattable = value as IFormattable;
-            if (!string.IsNullOrEmpty(format) && formattable != null)
-            {
-                try
-                {
-                    return format.Contains("{0")
-                        ? string.Format(CultureInfo.CurrentCulture, format, value)
-                        : formattable.ToString(format, CultureInfo.CurrentCulture);
-                }
-                catch (FormatException)
-                {
-                }
-            }
-            return value.ToString();
-        }
-
         private static bool IsNumber(object value)
         {
             return value is int || value is long || value is double || value is decimal || value is float ||
@@ -395,15 +361,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return rows.Count;
                 case SummaryItemType.Custom:
                     var e = new CustomSummaryEventArgs(item, CustomSummaryProcess.Start, null, null, GridControl.InvalidRowHandle, true);
-                    OnCustomSummaryCalculate(e);
+                    CustomSummaryCalculate?.Invoke(this, e);
                     for (int handle = 0; handle < rows.Count; handle++)
                     {
                         e = new CustomSummaryEventArgs(item, CustomSummaryProcess.Calculate, ReadField(GetRow(handle), field),
                                                        e.TotalValue, handle, true);
-                        OnCustomSummaryCalculate(e);
+                        CustomSummaryCalculate?.Invoke(this, e);
                     }
                     e = new CustomSummaryEventArgs(item, CustomSummaryProcess.Finalize, null, e.TotalValue, GridControl.InvalidRowHandle, true);
-                    OnCustomSummaryCalculate(e);
+                    CustomSummaryCalculate?.Invoke(this, e);
                     return e.TotalValue;
                 case SummaryItemType.None:
                     return null;
@@ -440,13 +406,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 default:
                     return max;
             }
-        }
-
-        protected virtual void OnCustomSummaryCalculate(CustomSummaryEventArgs e)
-        {
-            var handler = CustomSummaryCalculate;
-            if (handler != null)
-                handler(this, e);
         }
 
         #endregion
@@ -664,7 +623,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var appearance = new AppearanceObject { BackColor = back, ForeColor = fore, Font = font };
             if (column.AppearanceCell.Options.UseTextOptions)
                 appearance.TextOptions.HAlignment = column.AppearanceCell.TextOptions.HAlignment;
-            OnRowCellStyle(new RowCellStyleEventArgs(handle, column, appearance));
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(handle, column, appearance));
 
             using (var brush = new SolidBrush(appearance.BackColor.IsEmpty ? back : appearance.BackColor))
                 g.FillRectangle(brush, rect);
@@ -672,7 +631,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var flags = AlignFlags(appearance.TextOptions.HAlignment, IsNumber(value)) | TextFormatFlags.VerticalCenter |
                         TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
             var textRect = new Rectangle(rect.X + 3, rect.Y, rect.Width - 6, rect.Height - 1);
-            TextRenderer.DrawText(g, Fit(FormatValue(column, value), appearance.Font ?? font, textRect.Width), appearance.Font ?? font, textRect,
+            TextRenderer.DrawText(g, Fit(column.DisplayFormat.GetDisplayText(value), appearance.Font ?? font, textRect.Width), appearance.Font ?? font, textRect,
                                   appearance.ForeColor.IsEmpty ? fore : appearance.ForeColor, flags);
             if (handle == focusedRowHandle && column == focusedColumn && OptionsSelection.EnableAppearanceFocusedCell && grid.Focused)
                 ControlPaint.DrawFocusRectangle(g, new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
@@ -689,13 +648,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             return text.Substring(0, n) + "\u2026";
         }
 
-        protected virtual void OnRowCellStyle(RowCellStyleEventArgs e)
-        {
-            var handler = RowCellStyle;
-            if (handler != null)
-                handler(this, e);
-        }
-
         #endregion
 
         #region Hit test, mouse and keys
@@ -703,7 +655,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>What lies under a point given in the grid control's client coordinates.</summary>
         public GridHitInfo CalcHitInfo(Point point)
         {
-            var info = new GridHitInfo { HitPoint = point };
+            var info = new GridHitInfo();
             var grid = GridControl;
             if (grid == null || point.X < 0 || point.Y < 0 || point.X >= ClientWidth || point.Y >= grid.ClientSize.Height)
                 return info;
@@ -810,9 +762,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Raises PopupMenuShowing, then lets the GridControl add its items; override to add a view's own items.</summary>
         protected virtual void OnPopupMenuShowing(PopupMenuShowingEventArgs e)
         {
-            var handler = PopupMenuShowing;
-            if (handler != null)
-                handler(this, e);
+            PopupMenuShowing?.Invoke(this, e);
             if (GridControl != null)
                 GridControl.OnViewPopupMenuShowing(this, e);
         }
@@ -864,9 +814,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected virtual void OnKeyDown(KeyEventArgs e)
         {
-            var handler = KeyDown;
-            if (handler != null)
-                handler(this, e);
+            KeyDown?.Invoke(this, e);
         }
 
         #endregion
@@ -898,10 +846,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             var row = GetFocusedRow();
             var property = FindProperty(row, column.FieldName);
-            if (property == null || property.IsReadOnly || (column.ColumnEdit != null && column.ColumnEdit.ReadOnly))
+            if (property == null || property.IsReadOnly)
                 return;
             var cancel = new CancelEventArgs();
-            OnShowingEditor(cancel);
+            ShowingEditor?.Invoke(this, cancel);
             if (cancel.Cancel)
                 return;
             MakeRowVisible(focusedRowHandle);
@@ -921,20 +869,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 editor.Focus();
         }
 
-        protected virtual void OnShowingEditor(CancelEventArgs e)
-        {
-            var handler = ShowingEditor;
-            if (handler != null)
-                handler(this, e);
-        }
-
-        protected virtual void OnValidatingEditor(BaseContainerValidateEditorEventArgs e)
-        {
-            var handler = ValidatingEditor;
-            if (handler != null)
-                handler(this, e);
-        }
-
         /// <summary>
         /// The column's own editor (ColumnEdit.CreateEditor, raising the item's events) holding the value,
         /// or a text box; a combo box closes once an item is chosen.
@@ -944,7 +878,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var edit = column.ColumnEdit != null ? column.ColumnEdit.CreateEditor() : null;
             if (edit == null)
             {
-                var textBox = new TextBox { BorderStyle = BorderStyle.FixedSingle, Text = FormatValue(null, value) };
+                var textBox = new TextBox { BorderStyle = BorderStyle.FixedSingle, Text = Convert.ToString(value) };
                 textBox.SelectAll();
                 editorValue = () => textBox.Text;
                 return textBox;
@@ -1004,7 +938,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!TryConvert(editorValue(), property.PropertyType, out value))
                 return false;
             var e = new BaseContainerValidateEditorEventArgs(value);
-            OnValidatingEditor(e);
+            ValidatingEditor?.Invoke(this, e);
             if (!e.Valid || !TryConvert(e.Value, property.PropertyType, out value))
                 return false;
             if (!Equals(value, property.GetValue(editRow)))

@@ -199,7 +199,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; internal set; }
         public GridColumn Column { get; internal set; }
         public int RowHandle { get; internal set; }
-        public Point HitPoint { get; internal set; }
 
         public bool InRow
         {

@@ -33,7 +33,6 @@ namespace DevExpress.XtraGrid
         public SummaryItemType SummaryType { get; set; }
         public string FieldName { get; set; }
         public string DisplayFormat { get; set; }
-        public object Tag { get; set; }
 
         /// <summary>The summary value under DisplayFormat ("{0}" when none is set).</summary>
         public virtual string GetDisplayText(object value)
@@ -68,10 +67,6 @@ namespace DevExpress.XtraGrid
     /// <summary>A group summary (kept; the stand-in does not group rows).</summary>
     public class GridGroupSummaryItem : GridSummaryItem
     {
-        public GridGroupSummaryItem()
-        {
-        }
-
         public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInGroupColumnFooter,
                                     string displayFormat)
             : base(summaryType, fieldName, displayFormat)

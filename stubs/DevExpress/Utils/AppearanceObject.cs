@@ -63,9 +63,7 @@ namespace DevExpress.Utils
 
         protected virtual void OnChanged()
         {
-            var handler = Changed;
-            if (handler != null)
-                handler(this, System.EventArgs.Empty);
+            Changed?.Invoke(this, System.EventArgs.Empty);
         }
 
         /// <summary>Copies the settings in force onto a WinForms control.</summary>

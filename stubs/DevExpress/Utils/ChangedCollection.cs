@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms suite: the base of the editors' item lists.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 
 namespace DevExpress.Utils
@@ -21,6 +22,21 @@ namespace DevExpress.Utils
             if (updateCount > 0)
                 updateCount--;
             OnChanged();
+        }
+
+        /// <summary>Adds the items, raising Changed once.</summary>
+        public void AddRange(IEnumerable items)
+        {
+            BeginUpdate();
+            try
+            {
+                foreach (T item in items)
+                    Add(item);
+            }
+            finally
+            {
+                EndUpdate();
+            }
         }
 
         protected override void InsertItem(int index, T item)
@@ -49,9 +65,8 @@ namespace DevExpress.Utils
 
         private void OnChanged()
         {
-            var handler = Changed;
-            if (updateCount == 0 && handler != null)
-                handler(this, EventArgs.Empty);
+            if (updateCount == 0)
+                Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -10,10 +10,6 @@ namespace DevExpress.Utils
     /// <summary>What to show: Object identifies the hovered thing (a new one re-shows the tip), Text is shown.</summary>
     public class ToolTipControlInfo
     {
-        public ToolTipControlInfo()
-        {
-        }
-
         public ToolTipControlInfo(object @object, string text)
         {
             Object = @object;
@@ -123,9 +119,7 @@ namespace DevExpress.Utils
                 return;
             Point position = control == host ? e.Location : host.PointToClient(control.PointToScreen(e.Location));
             var args = new ToolTipControllerGetActiveObjectInfoEventArgs(host, position);
-            var handler = GetActiveObjectInfo;
-            if (handler != null)
-                handler(this, args);
+            GetActiveObjectInfo?.Invoke(this, args);
             if (args.Info == null || string.IsNullOrEmpty(args.Info.Text))
             {
                 HideHint(host);

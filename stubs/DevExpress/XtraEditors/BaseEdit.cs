@@ -90,7 +90,7 @@ namespace DevExpress.XtraEditors
             value = ConvertEditValue(value);
             if (Equals(value, editValue))
                 return true;
-            var e = new ChangingEventArgs(editValue, value);
+            var e = new ChangingEventArgs(value);
             if (!properties.RaiseEditValueChanging(this, e))
                 return false;
             editValue = e.NewValue;

@@ -77,9 +77,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEditValueChanged()
         {
-            var handler = CheckedChanged;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            CheckedChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

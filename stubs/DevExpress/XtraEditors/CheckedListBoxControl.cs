@@ -130,9 +130,7 @@ namespace DevExpress.XtraEditors
             if (filling || e.Index < 0 || e.Index >= Items.Count)
                 return;
             Items[e.Index].CheckState = e.NewValue;
-            var handler = ItemCheck;
-            if (handler != null)
-                handler(this, new Controls.ItemCheckEventArgs(e.Index, e.NewValue));
+            ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(e.Index, e.NewValue));
         }
     }
 }

@@ -125,15 +125,9 @@ namespace DevExpress.XtraEditors
             if (index != lastIndex)
             {
                 lastIndex = index;
-                Raise(SelectedIndexChanged);
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
             }
-            Raise(SelectedValueChanged);
-        }
-
-        private void Raise(EventHandler handler)
-        {
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            SelectedValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private void ComboBoxSelectedIndexChanged(object sender, EventArgs e)

@@ -71,7 +71,6 @@ namespace DevExpress.XtraEditors
         {
             base.ApplyProperties();
             TextBox.PasswordChar = Properties.PasswordChar;
-            TextBox.ReadOnly = Properties.ReadOnly;
             TextBox.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
         }
 

@@ -95,9 +95,8 @@ namespace DevExpress.XtraTab
             base.OnSelectedIndexChanged(e);
             var prevPage = currentPage;
             currentPage = SelectedTabPage;
-            var handler = SelectedPageChanged;
-            if (initCount == 0 && handler != null && prevPage != currentPage)
-                handler(this, new TabPageChangedEventArgs(prevPage, currentPage));
+            if (initCount == 0 && prevPage != currentPage)
+                SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prevPage, currentPage));
         }
     }
 }

@@ -31,19 +31,17 @@ namespace Brarovo.Framework.Attributes
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Event)]
     public class LocalizedDisplayNameAttribute : DisplayNameAttribute
     {
-        private readonly string resourceName;
         private readonly Type resourceType;
 
         public LocalizedDisplayNameAttribute(string resourceName, Type resourceType)
             : base(resourceName)
         {
-            this.resourceName = resourceName;
             this.resourceType = resourceType;
         }
 
         public override string DisplayName
         {
-            get { return ResourceText.Get(resourceType, resourceName); }
+            get { return ResourceText.Get(resourceType, DisplayNameValue); }
         }
     }
 
@@ -54,19 +52,17 @@ namespace Brarovo.Framework.Attributes
     [AttributeUsage(AttributeTargets.All)]
     public class LocalizedDescriptionAttribute : DescriptionAttribute
     {
-        private readonly string resourceName;
         private readonly Type resourceType;
 
         public LocalizedDescriptionAttribute(string resourceName, Type resourceType)
             : base(resourceName)
         {
-            this.resourceName = resourceName;
             this.resourceType = resourceType;
         }
 
         public override string Description
         {
-            get { return ResourceText.Get(resourceType, resourceName); }
+            get { return ResourceText.Get(resourceType, DescriptionValue); }
         }
     }
 

@@ -12,10 +12,5 @@ namespace Brarovo.Framework.Common
             : base(message)
         {
         }
-
-        public BrarovoException(string message, Exception innerException)
-            : base(message, innerException)
-        {
-        }
     }
 }

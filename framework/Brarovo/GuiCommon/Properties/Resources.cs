@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Resources;
 
 namespace Brarovo.GuiCommon.Properties
@@ -20,11 +19,9 @@ namespace Brarovo.GuiCommon.Properties
             }
         }
 
-        public static CultureInfo Culture { get; set; }
-
         public static string InformationMessageCaption
         {
-            get { return ResourceManager.GetString("InformationMessageCaption", Culture); }
+            get { return ResourceManager.GetString("InformationMessageCaption"); }
         }
     }
 }

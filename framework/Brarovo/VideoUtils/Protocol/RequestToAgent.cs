@@ -117,8 +117,6 @@ namespace Brarovo.VideoUtils.Protocol
 
         /// <summary>
         /// Waits for the reply, polling the worker's cancellation, and copies the body into memory.
-        /// </summary>
-        /// <summary>
         /// The blocking read runs on a pool thread: the asynchronous request API would post its
         /// completion to the caller's synchronization context (the UI thread), which waits here.
         /// </summary>

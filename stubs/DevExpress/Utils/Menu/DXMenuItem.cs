@@ -9,12 +9,7 @@ namespace DevExpress.Utils.Menu
     public class DXMenuItem
     {
         public DXMenuItem()
-            : this(string.Empty)
-        {
-        }
-
-        public DXMenuItem(string caption)
-            : this(caption, null, null)
+            : this(string.Empty, null, null)
         {
         }
 
@@ -44,9 +39,7 @@ namespace DevExpress.Utils.Menu
         /// <summary>Raises Click, as a click on the shown item does.</summary>
         public void PerformClick()
         {
-            var handler = Click;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            Click?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>The WinForms item that shows this one and forwards its click.</summary>

@@ -8,13 +8,11 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A value about to change; setting Cancel keeps the old one.</summary>
     public class ChangingEventArgs : CancelEventArgs
     {
-        public ChangingEventArgs(object oldValue, object newValue)
+        public ChangingEventArgs(object newValue)
         {
-            OldValue = oldValue;
             NewValue = newValue;
         }
 
-        public object OldValue { get; private set; }
         public object NewValue { get; set; }
     }
 
@@ -43,7 +41,6 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);

@@ -28,7 +28,6 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; private set; }
         public FormatInfo EditFormat { get; private set; }
         public DefaultBoolean AllowNullInput { get; set; }
-        public bool ReadOnly { get; set; }
         public bool ValidateOnEnterKey { get; set; }
 
         /// <summary>True between BeginInit and EndInit.</summary>
@@ -74,26 +73,20 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Raises EditValueChanging; returns false when a handler cancelled the change.</summary>
         public virtual bool RaiseEditValueChanging(object sender, ChangingEventArgs e)
         {
-            var handler = EditValueChanging;
-            if (handler != null)
-                handler(sender, e);
+            EditValueChanging?.Invoke(sender, e);
             return !e.Cancel;
         }
 
         public virtual void RaiseEditValueChanged(object sender, EventArgs e)
         {
-            var handler = EditValueChanged;
-            if (handler != null)
-                handler(sender, e);
+            EditValueChanged?.Invoke(sender, e);
         }
 
         protected internal virtual void OnPropertiesChanged()
         {
             if (IsLoading)
                 return;
-            var handler = PropertiesChanged;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            PropertiesChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -20,13 +20,12 @@ namespace DevExpress.XtraEditors.Repository
             set { textEditStyle = value; OnPropertiesChanged(); }
         }
 
+        /// <summary>Raised when the editor's drop-down button opens its list.</summary>
         public event ButtonPressedEventHandler ButtonPressed;
 
         public virtual void RaiseButtonPressed(object sender, ButtonPressedEventArgs e)
         {
-            var handler = ButtonPressed;
-            if (handler != null)
-                handler(sender, e);
+            ButtonPressed?.Invoke(sender, e);
         }
     }
 }

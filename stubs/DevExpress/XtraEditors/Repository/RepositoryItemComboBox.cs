@@ -1,25 +1,9 @@
 // Stand-in for the DevExpress WinForms suite: combo box settings (the item list).
-using System;
-using System.Collections;
-
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>Items of a combo box; Changed is raised after every change.</summary>
     public class ComboBoxItemCollection : DevExpress.Utils.ChangedCollection<object>
     {
-        public void AddRange(IEnumerable items)
-        {
-            BeginUpdate();
-            try
-            {
-                foreach (var item in items)
-                    Add(item);
-            }
-            finally
-            {
-                EndUpdate();
-            }
-        }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit

@@ -88,7 +88,7 @@ namespace Brarovo.UI.Common.Controls
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            worker = new BackgroundWorker { WorkerSupportsCancellation = true, WorkerReportsProgress = true };
+            worker = new BackgroundWorker { WorkerSupportsCancellation = true };
             worker.DoWork += (s, args) =>
             {
                 var handler = DoWork;

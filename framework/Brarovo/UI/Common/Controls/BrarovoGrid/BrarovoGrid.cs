@@ -106,8 +106,8 @@ namespace Brarovo.UI.Common.Controls.BrarovoGrid
             }
             else
             {
-                var listType = list.GetType().GetInterfaces().Concat(new[] { list.GetType() })
-                    .FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IList<>));
+                var listType = list.GetType().GetInterfaces().FirstOrDefault(
+                    t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IList<>));
                 if (listType == null)
                     return;
                 list.Add(Activator.CreateInstance(listType.GetGenericArguments()[0]));
