@@ -288,6 +288,7 @@ namespace Brarovo.UI.VideoUtils {
             this.repositoryItemComboBoxCameras.Name = "repositoryItemComboBoxCameras";
             this.repositoryItemComboBoxCameras.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
             this.repositoryItemComboBoxCameras.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemComboBoxCameras_EditValueChanging);
+            this.repositoryItemComboBoxCameras.ButtonPressed += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.repositoryItemComboBoxCameras_ButtonPressed1);
             // 
             // gridColumnCameraIp
             // 
