@@ -238,6 +238,7 @@ namespace Brarovo.VideoUtils.Tests
                 Assert.All(playing, f => Assert.Equal(host.Agent.Data.VideoDir, Path.GetDirectoryName(f.FileName)));
                 Assert.Equal(new[] { 5.0, 0 }, playing.Select(f => f.Offset));
                 Assert.Equal(new[] { 0, 10.0 }, playing.Select(f => f.OffsetFromStart));
+                Assert.Equal(new[] { 10.0, 10.0 }, playing.Select(f => f.ExpectedDuration));
                 Assert.True(panel.IsPlayedNow());
                 Assert.False(helper.Process(TestHost.RecordStart.AddHours(1), TestHost.RecordStart.AddHours(1).AddSeconds(20)));
                 panel.Close();

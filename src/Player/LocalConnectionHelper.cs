@@ -113,7 +113,7 @@ namespace Brarovo.UI.VideoUtils.Player
                     var start = file.FileStartDate.AddSeconds(file.From);
                     var task = new VideoFileInfo(
                         videoFileInfo,
-                        (to - start).TotalSeconds,
+                        file.To - file.From,
                         (start - videoFileInfo.StartTime).TotalSeconds,
                         (start - from).TotalSeconds);
                     tasks.Add(task);
