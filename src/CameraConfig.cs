@@ -46,8 +46,8 @@ namespace Brarovo.UI.VideoUtils
                 comboBoxResolution.Properties.Items.Add("640x480");
                 comboBoxResolution.Properties.Items.Add("320x240");
 
-                // The combo and check handlers below do not look at ignoreChanges, so the
-                // selections made in Init write straight back into settings.
+                // The video type handler below does not look at ignoreChanges, so the type
+                // selected in Init writes straight back into settings.
                 ignoreChanges = true;
 
                 this.camera = camera;
@@ -146,6 +146,9 @@ namespace Brarovo.UI.VideoUtils
 
         private void comboBoxResolution_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (ignoreChanges)
+                return;
+
             if ((comboBoxResolution.EditValue as string) == resolutionDefault)
             {
                 // Zero by zero is the marker for the driver resolution, the same value Init tests
@@ -201,16 +204,17 @@ namespace Brarovo.UI.VideoUtils
 
         private void sbStorageEdit_Click(object sender, EventArgs e)
         {
-            var storageEditForm = new VideoStorageEdit(
+            using (var storageEditForm = new VideoStorageEdit(
                 AgentHelper.GetAgentUrl(ValueTypeExtensions.GetValueOrFakeDefault(camera.AgentId)),
                 CameraWrapper.GetAllFromEntity(),
                 new CameraWrapper(camera),
-                CameraWrapper.IsNewCamera(camera));
-
-            // The dialog opens only if its constructor did not already set the result to Cancel.
-            if (storageEditForm.DialogResult != DialogResult.Cancel)
+                CameraWrapper.IsNewCamera(camera)))
             {
-                storageEditForm.ShowDialog();
+                // The dialog opens only if its constructor did not already set the result to Cancel.
+                if (storageEditForm.DialogResult != DialogResult.Cancel)
+                {
+                    storageEditForm.ShowDialog();
+                }
             }
         }
 

@@ -48,8 +48,8 @@ namespace Brarovo.UI.VideoUtils {
                     comboCameraModel.Properties.Items.Add( driverType );
                     if( driverType.ModelName == settings.ModelName ) {
                         // Setting EditValue runs ComboVideoTypeSelectedValueChanged. That fills
-                        // comboStream for this model and resets settings.DriverName to the model's
-                        // first driver. The stream is set only after that.
+                        // comboStream for this model and keeps settings.DriverName if it is one of
+                        // the model's drivers. The stream is set only after that.
                         comboCameraModel.EditValue = driverType;
                         comboStream.EditValue = VideoStreamType.Parse( settings.StreamType );
                         finded = true;
@@ -129,7 +129,10 @@ namespace Brarovo.UI.VideoUtils {
             var type = (VideoDriverType) comboCameraModel.EditValue;
             checkWriteAudio.Visible = type.SupportAudio;
 
-            settings.DriverName = type.DriverNames[0];
+            // During Init a saved driver of this model is kept; otherwise the model's first driver.
+            if( !ignoreChanges || !type.DriverNames.Contains( settings.DriverName ) ) {
+                settings.DriverName = type.DriverNames[0];
+            }
             settings.ModelName = type.ModelName;
 
             comboStream.Properties.Items.Clear();
@@ -148,7 +151,7 @@ namespace Brarovo.UI.VideoUtils {
                 comboBoxDrivers.Visible = true;
                 comboBoxDrivers.Properties.Items.Clear();
                 comboBoxDrivers.Properties.Items.AddRange( type.DriverNames );
-                comboBoxDrivers.EditValue = type.DriverNames[0];
+                comboBoxDrivers.EditValue = settings.DriverName;
             }
             else {
                 labelDrivers.Visible = false;
@@ -224,8 +227,10 @@ namespace Brarovo.UI.VideoUtils {
                 return;
             }
             settings.Fps = Convert.ToInt32( str );
-            // The displayed value is clamped to the editor maximum, which is 30 frames per second.
+            // The value is clamped to the editor maximum, which is 30 frames per second, both
+            // in the settings and on display.
             if ( settings.Fps > textEditFPS.MaxDecimalValue ) {
+                settings.Fps = (int) textEditFPS.MaxDecimalValue;
                 textEditFPS.EditValue = textEditFPS.MaxDecimalValue;
             }
         }
@@ -241,8 +246,10 @@ namespace Brarovo.UI.VideoUtils {
             }
 
             settings.Compression = Convert.ToInt32( str );
-            // The displayed value is clamped to the editor maximum, which is 100.
+            // The value is clamped to the editor maximum, which is 100, both in the settings and
+            // on display.
             if ( settings.Compression > textEditCompression.MaxDecimalValue ) {
+                settings.Compression = (int) textEditCompression.MaxDecimalValue;
                 textEditCompression.EditValue = textEditCompression.MaxDecimalValue;
             }
         }
@@ -270,11 +277,12 @@ namespace Brarovo.UI.VideoUtils {
         }
 
         private void SbStorageEditClick( object sender, EventArgs e ) {
-            var edit = new VideoStorageEdit(AgentHelper.GetAgentUrl(camera.AgentId.GetValueOrFakeDefault()), CameraWrapper.GetAllFromEntity(), new CameraWrapper( camera ), CameraWrapper.IsNewCamera( camera ) );
-            // The dialog is shown only if its constructor did not already set its result to
-            // Cancel.
-            if (edit.DialogResult != DialogResult.Cancel) {
-                edit.ShowDialog();
+            using( var edit = new VideoStorageEdit(AgentHelper.GetAgentUrl(camera.AgentId.GetValueOrFakeDefault()), CameraWrapper.GetAllFromEntity(), new CameraWrapper( camera ), CameraWrapper.IsNewCamera( camera ) ) ) {
+                // The dialog is shown only if its constructor did not already set its result to
+                // Cancel.
+                if (edit.DialogResult != DialogResult.Cancel) {
+                    edit.ShowDialog();
+                }
             }
         }
 

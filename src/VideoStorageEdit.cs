@@ -162,13 +162,12 @@ namespace Brarovo.UI.VideoUtils
                     }
                 }
 
-                // The camera goes back into the free set, so it is still offered in the combo box
-                // and the add menu.
+                // The camera now has its row, so it leaves the free set and is no longer offered in
+                // the combo box and the add menu.
                 if (toConfigure != null)
                 {
                     storageCfgList.Add(new StorageCfg(toConfigure, currentCamera));
-                    if (!absentCameraId.ContainsKey(currentCamera.Id.ToUpper()))
-                        absentCameraId.Add(currentCamera.Id.ToUpper(), currentCamera);
+                    absentCameraId.Remove(currentCamera.Id.ToUpper());
                 }
             }
             comboBoxVideoContaner.Items.Clear();

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Brarovo.UI.VideoUtils;
@@ -106,6 +107,13 @@ namespace Brarovo.VideoUtils.Tests
                 view.FocusedColumn = TestHost.Field<GridColumn>(proxy, "gridColumnCameraIp");
                 view.ShowEditor();
                 Assert.False(view.IsEditing);
+                // Opening the camera list of another row no longer offers Касса 1.
+                view.FocusedRowHandle = 1;
+                view.FocusedColumn = TestHost.Field<GridColumn>(proxy, "gridColumnCamera");
+                view.ShowEditor();
+                typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view.ActiveEditor.Controls[0], new object[] { EventArgs.Empty });
+                Assert.DoesNotContain(TestHost.Cam1, ((ComboBoxEdit)view.ActiveEditor).Properties.Items.Cast<VideoConnectionInfo>().Select(d => d.Id));
+                view.HideEditor();
                 view.FocusedRowHandle = 0;
                 TestHost.Field<SimpleButton>(proxy, "buttonDelete").PerformClick();
 

@@ -80,6 +80,15 @@ namespace Brarovo.VideoUtils.Tests
                 Assert.Equal(new[] { "BewardRtsp", "Beward" }, new[] { settings.DriverName, settings.ModelName });
                 Assert.True(TestHost.Field<Control>(panel, "comboBoxDrivers").Visible);
 
+                // A saved second driver survives loading; FPS and compression above the maximum are stored clamped.
+                settings.DriverName = "BewardHttp";
+                var reopened = Show<IPCameraConfig>(form);
+                reopened.Init(host.Camera(TestHost.IpCam), settings);
+                Assert.Equal(new object[] { "BewardHttp", "BewardHttp" }, new[] { settings.DriverName, TestHost.Field<ComboBoxEdit>(reopened, "comboBoxDrivers").EditValue });
+                TestHost.Field<Control>(reopened, "textEditFPS").Text = "50";
+                TestHost.Field<Control>(reopened, "textEditCompression").Text = "150";
+                Assert.Equal(new[] { 30, 100 }, new[] { settings.Fps, settings.Compression });
+
                 string shown = null;
                 TestHost.OnShown<PropertySettingsForm>(f =>
                 {

@@ -24,11 +24,11 @@ namespace Brarovo.UI.VideoUtils.Settings {
     }
 
     /// <summary>
-    /// Throws when CameraUrl is null. Equal objects have equal hashes because every field is
+    /// A null CameraUrl counts as 0. Equal objects have equal hashes because every field is
     /// combined.
     /// </summary>
     public override int GetHashCode() {
-      return CameraId.GetHashCode() ^ CameraUrl.GetHashCode() ^ WindowLocation.GetHashCode() ^ WindowSize.GetHashCode() ^ WindowState.GetHashCode();
+      return CameraId.GetHashCode() ^ (CameraUrl != null ? CameraUrl.GetHashCode() : 0) ^ WindowLocation.GetHashCode() ^ WindowSize.GetHashCode() ^ WindowState.GetHashCode();
     }
   }
 }

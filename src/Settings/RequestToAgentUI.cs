@@ -59,7 +59,9 @@ namespace Brarovo.UI.VideoUtils.Settings {
       // cancelled.
       dialog.DoWork += DialogDoWork;
 
-      if (dialog.ShowDialog() != DialogResult.OK) {
+      var result = dialog.ShowDialog();
+      dialog.Dispose();
+      if (result != DialogResult.OK) {
         return null;
       }
 
