@@ -198,6 +198,17 @@ namespace Brarovo.VideoUtils.Tests
                     Assert.Equal(growing, Get<List<VideoFileInfo>>(panel, "currentTaskList")[0].FileName);
                     Assert.Equal(growing, Get<string>(Get<object>(panel, "player"), "fileName"));
                     Assert.True(panel.IsPlayedNow());
+
+                    // A task of two files prepares the second when the first is finished, and ends with the second.
+                    var second = Path.Combine(dir, "second.avi");
+                    File.Copy(growing, second, true);
+                    panel.SetDownloadTask(new List<VideoFileInfo> { info(), new VideoFileInfo(new VideoCacheFileInfo(second, TestHost.RecordStart.AddSeconds(30), 15, TestHost.Cam1), 15, 0, 15) });
+                    panel.FinishDownload(new List<VideoFileInfo> { info() });
+                    Assert.Equal(second, Get<string>(panel, "downloadTmpFile"));
+                    Assert.Equal(Path.Combine(dir, "Downloaded", "second.avi"), Get<List<VideoFileInfo>>(panel, "currentTaskList")[1].FileName);
+                    panel.FinishDownload(new List<VideoFileInfo> { info() });
+                    Assert.Null(track.TrackDownloaded);
+                    Assert.Null(Get<string>(panel, "downloadTmpFile"));
                 });
             }
         }
@@ -211,7 +222,11 @@ namespace Brarovo.VideoUtils.Tests
                 ICameraViewControl view = new VideoPlayerWM();
                 Assert.True(view.CreateView(form, new CameraSettings { CameraIP = "rtsp://127.0.0.1/live" }));
                 Assert.Contains(view.GetControl(), form.Controls.Cast<Control>());
+                view.Stop();
                 view.Start();
+                var firstTimer = Get<Timer>(view, "bufferingTimer");
+                view.Start();
+                Assert.False(firstTimer.Enabled);
                 var buffering = Get<Label>(view, "labelEventText");
                 Assert.True(buffering.Visible);
                 Assert.Equal(0, view.GetFps());

@@ -134,7 +134,7 @@ namespace Brarovo.UI.VideoUtils.Player
 		{
 			Graphics g = e.Graphics;
 
-			Pen pen = new Pen( Color.Black );
+			Pen pen = Pens.Black;
 			g.DrawRectangle( pen, ClientRectangle.Left, ClientRectangle.Top + 1, ClientRectangle.Right - 1, ClientRectangle.Bottom - 3 );
 			g.FillRectangle( Brushes.DarkGray, ClientRectangle.Left + 1, ClientRectangle.Top + 2, ClientRectangle.Right - 2, ClientRectangle.Bottom - 4 );
 

@@ -633,12 +633,12 @@ namespace Brarovo.UI.VideoUtils.Player
         /// </summary>
         private void UpdateLabelSize()
         {
-            labelDateTime.AutoSizeMode = LabelAutoSizeMode.None;
+            labelDateTime.AutoSizeMode = LabelAutoSizeMode.Horizontal;
             // When the date label reaches within 4 px of the Previous button, it is narrowed to
             // end there, with an ellipsis.
             if (labelDateTime.Right > buttonPrevious.Location.X - 4)
             {
-                labelDateTime.AutoSizeMode = LabelAutoSizeMode.Horizontal;
+                labelDateTime.AutoSizeMode = LabelAutoSizeMode.None;
                 labelDateTime.Width = buttonPrevious.Location.X - labelDateTime.Left - 4;
                 labelDateTime.AutoEllipsis = true;
             }
@@ -972,6 +972,7 @@ namespace Brarovo.UI.VideoUtils.Player
                                                                                      case 4: format = System.Drawing.Imaging.ImageFormat.Png; break;
                                                                                  }
                                                                                  snap.Save(dialog.FileName, format);
+                                                                                 snap.Dispose();
                                                                              }
                                                                          }
                                                                      });
@@ -996,6 +997,7 @@ namespace Brarovo.UI.VideoUtils.Player
             downloadTmpFile = null;
             if (fileWatcher != null)
             {
+                fileWatcher.Dispose();
                 fileWatcher = null;
             }
             FreeDownloadCache();
@@ -1051,6 +1053,10 @@ namespace Brarovo.UI.VideoUtils.Player
             FreeDownloadCache();
             fileTypeContainer = null;
             // создаём информацию и запускаем процесс закачки
+            if (fileWatcher != null)
+            {
+                fileWatcher.Dispose();
+            }
             fileWatcher = new FileSystemWatcher(new FileInfo(files[0].FileName).DirectoryName);
             fileWatcher.EnableRaisingEvents = false;
             fileWatcher.Filter = new FileInfo(files[0].FileName).Name;
@@ -1100,7 +1106,7 @@ namespace Brarovo.UI.VideoUtils.Player
             SetStatus(Properties.Resources.VideoPlayerPanelDownloading);
             lastFileSize = 0;
             Int32 listCount = 0;
-            foreach (var item in currentTaskList.Where(item => listCount == currentTask))
+            foreach (var item in currentTaskList.Where(item => listCount++ == currentDownloadTask))
             {
                 downloadTmpFile = item.FileName;
                 var dwnldTmpFile = new FileInfo(downloadTmpFile);
@@ -1158,11 +1164,15 @@ namespace Brarovo.UI.VideoUtils.Player
                 // Clearing downloadTmpFile lets ProcessEndClip move to later files again.
                 downloadTmpFile = null;
                 trackBar.TrackDownloaded = null;
+                if (fileWatcher != null)
+                {
+                    fileWatcher.Dispose();
+                }
                 fileWatcher = null;
             }
             else
             {
-                currentTask++;
+                currentDownloadTask++;
                 InitDownloadingFile();
             }
         }

@@ -118,9 +118,10 @@ namespace Brarovo.UI.VideoUtils.Player
 
         private void WorkerThread()
         {
-            // Reads EndClip again without a null check, so it relies on a subscriber still being
-            // attached when the thread runs.
-            EndClip(this, null);
+            // EndClip is read again here, and its last subscriber may have detached meanwhile.
+            var endClip = EndClip;
+            if (endClip != null)
+                endClip(this, null);
         }
 
         public bool OpenFile(string newFileName)
@@ -240,12 +241,14 @@ namespace Brarovo.UI.VideoUtils.Player
         }
 
         /// <summary>
-        /// Each call creates a new timer without disposing of the previous one, and the overlay
+        /// Each call creates a new timer and disposes of the previous one, and the overlay
         /// stays visible until the first tick sees a state other than buffering.
         /// </summary>
         public void Start()
         {
             windowsMediaPlayer.Ctlcontrols.play();
+            if (bufferingTimer != null)
+                bufferingTimer.Dispose();
             bufferingTimer = new System.Windows.Forms.Timer() {Interval = 250, Enabled = true};
             bufferingTimer.Start();
             labelEventText.Visible = true;
@@ -279,8 +282,9 @@ namespace Brarovo.UI.VideoUtils.Player
         public void Stop()
         {
             labelEventText.Visible = false;
-            // Throws if Start was never called, because the timer is then null.
-            bufferingTimer.Enabled = false;
+            // The timer is null if Start was never called.
+            if (bufferingTimer != null)
+                bufferingTimer.Dispose();
             bufferingTimer = null;
             windowsMediaPlayer.Ctlcontrols.stop();
         }
