@@ -185,7 +185,7 @@ namespace Brarovo.VideoUtils.Tests
                 downloader.Abort();
                 Assert.True(TestHost.WaitFor(downloader.Join, 5));
                 TestHost.WaitFor(() => false, 1);
-                Assert.Equal("", recorder.Text);
+                Assert.Equal("abort", recorder.Text);
             }
         }
 

@@ -132,6 +132,8 @@ namespace Brarovo.VideoUtils.Tests
                 cache.Add(new List<VideoCacheFileInfo> { new VideoCacheFileInfo(name, TestHost.RecordStart, 15, TestHost.Cam1) });
                 Func<VideoCacheFileInfo> find = () => new VideoCacheExt().GetNextFile(TestHost.RecordStart, TestHost.Cam1, TestHost.RecordStart.AddSeconds(15));
                 Assert.Equal(name, find().FileName);
+                // A record of the same time, duration and camera is the same clip.
+                Assert.Equal(new VideoCacheFileInfo("other.avi", TestHost.RecordStart, 15, TestHost.Cam1), find());
                 cache.Close();
                 Assert.Equal(store, File.Exists(name));
                 Assert.Equal(store, File.Exists(Path.Combine(dir, "cachefiles.xml")));

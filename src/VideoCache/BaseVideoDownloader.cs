@@ -103,6 +103,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                             }
                             errorMessage.Append(Encoding.UTF8.GetString(buffer, 0, read));
                         }
+                        webException.Response.Close();
                     }
                     else
                     {

@@ -71,9 +71,11 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         /// </summary>
         public override void Abort()
         {
-            if (client != null)
+            // The field is read once: the worker's finally block may clear it meanwhile.
+            var webClient = client;
+            if (webClient != null)
             {
-                client.CancelAsync();
+                webClient.CancelAsync();
             }
         }
 

@@ -34,6 +34,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         private Thread downloadThread;
         private static int threadCounter;
         private bool finishDownloading;
+        private bool aborted;
 
         public VideoDownloaderNew(IDownloaderCallback cache) 
         {
@@ -70,12 +71,14 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         public override void Abort()
         {
             finishDownloading = true;
+            aborted = true;
             ready.Set();
             // The client is null before the download starts and after the thread's finally block
-            // runs.
-            if (client != null)
+            // runs, so the field is read once.
+            var webClient = client;
+            if (webClient != null)
             {
-                client.CancelAsync();
+                webClient.CancelAsync();
             }
         }
 
@@ -102,6 +105,11 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                 // Clears any earlier signal so that only this download's completion or abort wakes
                 // the wait.
                 ready.Reset();
+                // An abort that came before this thread ran is reported at once.
+                if (aborted)
+                {
+                    throw new DownloadAbortException();
+                }
 
                 Log.Info(string.Format(Properties.Resources.VideoDownloaderBeginningVideoFragmentDownload, downloadUrl, timeStamp));
                 Log.Info("TimeStamp: " + IPCameraUtils.FromVideoTime(timeStamp) + ", timePlus " + IPCameraUtils.FromVideoTimeDelta(timePlus));
@@ -128,15 +136,22 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                 client.DownloadDataCompleted += DownloadDataCompleted;
                 client.DownloadFileAsync(new Uri(url), fileName);
 
-                // 300000 ms is five minutes; reaching it is reported as a connection error through
-                // the general catch.
+                // 300000 ms is five minutes; reaching it cancels the request and is reported as a
+                // connection error through the general catch.
                 if (!ready.WaitOne(300000))
                 {
+                    client.CancelAsync();
                     throw new BrarovoException(Properties.Resources.VideoDownloaderNotConnected);
                 }
 
-                // A cancel or an error has already been handled by the completion handler, so
-                // nothing more is reported here.
+                // An abort, and the cancel it causes, is reported as OnAbort.
+                if (aborted)
+                {
+                    throw new DownloadAbortException();
+                }
+
+                // An error has already been reported by the completion handler, so nothing more
+                // is reported here.
                 if (finishDownloading)
                 {
                     return;
@@ -221,6 +236,11 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                     // Stops the download thread from reporting a second error for the same
                     // failure.
                     finishDownloading = true;
+                }
+                else
+                {
+                    // A file download raises no data-completed event, so its 100% is reported here.
+                    Cache.OnDownloadProgress(this, 100);
                 }
             }
             finally 

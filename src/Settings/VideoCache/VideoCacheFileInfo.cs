@@ -112,8 +112,8 @@ namespace Brarovo.UI.VideoUtils.Settings.VideoCache
 		/// <returns></returns>
 		public override bool Equals(object obj)
 		{
-			// Instances of any type other than VideoFileInfo compare as unequal.
-			var info = obj as VideoFileInfo;
+			// Instances of any type other than VideoCacheFileInfo compare as unequal.
+			var info = obj as VideoCacheFileInfo;
 			return info != null &&
 				info.StartTime == StartTime &&
 				info.fileDuration == fileDuration &&
