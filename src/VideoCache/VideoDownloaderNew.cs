@@ -70,7 +70,6 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         /// </summary>
         public override void Abort()
         {
-            finishDownloading = true;
             aborted = true;
             ready.Set();
             // The client is null before the download starts and after the thread's finally block
