@@ -76,7 +76,7 @@ namespace Brarovo.UI.VideoUtils {
             this.textEditFPS.Properties.MinDecimalValue = new decimal( new int[] { 0, 0, 0, 0 } );
             this.textEditFPS.Properties.SelectAllOnEnter = true;
             this.textEditFPS.SelectAllOnEnter = true;
-            this.textEditFPS.EditValueChanged += new System.EventHandler( this.TextEdirFpsEditValueChanged );
+            this.textEditFPS.EditValueChanged += new System.EventHandler( this.TextEditFpsEditValueChanged );
             // 
             // labelCameraShootsCaption
             // 

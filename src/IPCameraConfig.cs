@@ -34,15 +34,15 @@ namespace Brarovo.UI.VideoUtils {
             InitializeComponent();
         }
 
-        public void Init( Camera camera1, Brarovo.Data.IPCameraSettings settings1 ) {
+        public void Init( Camera camera, Brarovo.Data.IPCameraSettings settings ) {
             try {
                 // Changes are ignored during loading so that filling the terminal list does not
                 // add or remove terminals in camera.SpyDevices. It also stops the model handler
                 // from replacing the stream that was loaded from settings.
                 ignoreChanges = true;
-                camera = camera1;
-                settings = settings1;
-                bool finded = false;
+                this.camera = camera;
+                this.settings = settings;
+                bool found = false;
                 comboCameraModel.Properties.Items.Clear();
                 foreach( VideoDriverType driverType in new System.Collections.Generic.List<VideoDriverType>( VideoDriverType.VALUES ) ) {
                     comboCameraModel.Properties.Items.Add( driverType );
@@ -52,14 +52,14 @@ namespace Brarovo.UI.VideoUtils {
                         // the model's drivers. The stream is set only after that.
                         comboCameraModel.EditValue = driverType;
                         comboStream.EditValue = VideoStreamType.Parse( settings.StreamType );
-                        finded = true;
+                        found = true;
                         checkWriteAudio.Visible = driverType.SupportAudio;
                     }
                 }
 
                 // If no model matches settings.ModelName, the first model is used with its last
                 // stream, the same default a user gets when switching models.
-                if( !finded ) {
+                if( !found ) {
                     if( comboCameraModel.Properties.Items.Count > 0 ) {
                         comboCameraModel.EditValue = comboCameraModel.Properties.Items[0];
                     }
@@ -197,11 +197,11 @@ namespace Brarovo.UI.VideoUtils {
 
             // FPS, compression, resolution and the info overlay apply only to MJPEG. For other
             // streams these fields are disabled and blanked.
-            bool b = (type.Id == VideoStreamType.StreamMJpeg.Id);
-            textEditFPS.Enabled = b;
-            textEditCompression.Enabled = b;
-            comboBoxResolution.Enabled = b;
-            checkShowInfo.Enabled = b;
+            bool isMJpeg = (type.Id == VideoStreamType.StreamMJpeg.Id);
+            textEditFPS.Enabled = isMJpeg;
+            textEditCompression.Enabled = isMJpeg;
+            comboBoxResolution.Enabled = isMJpeg;
+            checkShowInfo.Enabled = isMJpeg;
 
             if ( !textEditFPS.Enabled )  {
                 textEditFPS.Text = string.Empty;
@@ -216,7 +216,7 @@ namespace Brarovo.UI.VideoUtils {
             }
         }
 
-        private void TextEdirFpsEditValueChanged( object sender, EventArgs e ) {
+        private void TextEditFpsEditValueChanged( object sender, EventArgs e ) {
             string str = textEditFPS.EditValue as string;
             if( str == null ) {
                 return;

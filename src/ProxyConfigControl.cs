@@ -113,7 +113,7 @@ namespace Brarovo.UI.VideoUtils {
             return items[index];
         }
 
-        private void repositoryItemComboBoxCameras_ButtonPressed1(object sender, ButtonPressedEventArgs e) {
+        private void repositoryItemComboBoxCameras_ButtonPressed(object sender, ButtonPressedEventArgs e) {
             // The list is rebuilt on each open so a camera already chosen in another row cannot be
             // picked twice.
             repositoryItemComboBoxCameras.Items.Clear();
@@ -288,7 +288,7 @@ namespace Brarovo.UI.VideoUtils {
             this.repositoryItemComboBoxCameras.Name = "repositoryItemComboBoxCameras";
             this.repositoryItemComboBoxCameras.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
             this.repositoryItemComboBoxCameras.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.repositoryItemComboBoxCameras_EditValueChanging);
-            this.repositoryItemComboBoxCameras.ButtonPressed += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.repositoryItemComboBoxCameras_ButtonPressed1);
+            this.repositoryItemComboBoxCameras.ButtonPressed += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.repositoryItemComboBoxCameras_ButtonPressed);
             // 
             // gridColumnCameraIp
             // 

@@ -439,7 +439,7 @@ namespace Brarovo.UI.VideoUtils
         {
             try
             {
-                UpateMinDisc();
+                UpdateMinDisc();
 
                 // A failed check keeps the dialog open with nothing sent.
                 if (!CheckData())
@@ -471,16 +471,16 @@ namespace Brarovo.UI.VideoUtils
                 }
 
                 byte[] args = ProtocolHelper.SerializeObjectToBytes(storageCfg);
-                var cds = new LongTaskDialog
+                var dialog = new LongTaskDialog
                               {
                                   Caption = Resources.VideoStorageEditSaveCaption,
                                   MessageText = Resources.VideoStorageEditSave
                               };
-                cds.DoWork += DoUploadData;
+                dialog.DoWork += DoUploadData;
                 var req = new RequestToAgent(args, @"/setstorage-0-0-0-0-0");
                 // The upload runs in DoUploadData on the worker of LongTaskDialog; errors stored
                 // in req are rethrown by CheckError and handled below.
-                cds.ShowDialog(req);
+                dialog.ShowDialog(req);
                 req.CheckError();
                 // A cancelled upload returns without setting DialogResult.
                 if(req.Cancelled)
@@ -543,11 +543,11 @@ namespace Brarovo.UI.VideoUtils
             else 
                 if (e.PrevPage == tabDiscSettings)
                 {
-                    UpateMinDisc();
+                    UpdateMinDisc();
                 }
         }
 
-        private void UpateMinDisc()
+        private void UpdateMinDisc()
         {
             // Disk names are unique because UpdateDiscInfo adds each root only once, so
             // ToDictionary does not meet a duplicate key.

@@ -12,8 +12,8 @@ namespace Brarovo.UI.VideoUtils.Player
         public double OffsetFromStart { get; private set; }
 	    public double Offset { get; private set; }
 
-	    public VideoFileInfo(VideoCacheFileInfo videoCachFileInfo, double expectedDuration, double offset, double offsetFromStart)
-            : base(videoCachFileInfo)
+	    public VideoFileInfo(VideoCacheFileInfo videoCacheFileInfo, double expectedDuration, double offset, double offsetFromStart)
+            : base(videoCacheFileInfo)
         {
 		    ExpectedDuration = expectedDuration;
 		    this.OffsetFromStart = offsetFromStart;

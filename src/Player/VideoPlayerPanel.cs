@@ -75,7 +75,7 @@ namespace Brarovo.UI.VideoUtils.Player
         private VideoFileContainer? fileTypeContainer;
         private String dstDownloadDir;
         private String cameraName = String.Empty;
-        private String nextFileTmp1;
+        private String nextFileTmp;
 
         private IContainer components;
         private VideoPlayerControl videoPlayerWnd;
@@ -106,7 +106,7 @@ namespace Brarovo.UI.VideoUtils.Player
 
             playerTimer.Interval = 150;
             playerTimer.Enabled = false;
-            playerTimer.Tick += PlayerTimerTick1;
+            playerTimer.Tick += PlayerTimerTick;
 
             ConfigureContextMenu();
             isPlayImage = true;
@@ -304,7 +304,7 @@ namespace Brarovo.UI.VideoUtils.Player
                         trackBar.TrackDownloaded = totalLength;
                     }
                     currentTaskList.Add(file);
-                    UpadtePlayerState();
+                    UpdatePlayerState();
                     // Inited starts from the first file. WaitNextPask continues with the file that
                     // was just added. Other states only queue it.
                     switch (playerStatus)
@@ -554,13 +554,13 @@ namespace Brarovo.UI.VideoUtils.Player
         /// <summary>
         /// Обновление состояния воспроизведения.
         /// </summary>
-        private void PlayerTimerTick1(object sender, EventArgs e)
+        private void PlayerTimerTick(object sender, EventArgs e)
         {
             lock (currentTaskList)
             {
                 try
                 {
-                    UpadtePlayerState();
+                    UpdatePlayerState();
                 }
                 catch (Exception exc)
                 {
@@ -569,7 +569,7 @@ namespace Brarovo.UI.VideoUtils.Player
             }
         }
 
-        private void UpadtePlayerState()
+        private void UpdatePlayerState()
         {
             Double position = 0;
             if (player != null)
@@ -710,7 +710,7 @@ namespace Brarovo.UI.VideoUtils.Player
                     // refreshed here instead.
                     if (!IsPlayedNow())
                     {
-                        UpadtePlayerState();
+                        UpdatePlayerState();
                     }
                 }
                 catch (Exception exc)
@@ -778,7 +778,7 @@ namespace Brarovo.UI.VideoUtils.Player
                         {
                             Pause();
                         }
-                        UpadtePlayerState();
+                        UpdatePlayerState();
                     }
                 }
             }
@@ -805,7 +805,7 @@ namespace Brarovo.UI.VideoUtils.Player
                 }
                 if (!done)
                 {
-                    UpadtePlayerState();
+                    UpdatePlayerState();
                 }
             }
         }
@@ -888,7 +888,7 @@ namespace Brarovo.UI.VideoUtils.Player
                     // Moves back to the first file's Offset before currentTask is reset.
                     player.SetCurrentPositionSec(currentTaskList[currentTask].Offset, currentTaskList[0].Offset, currentTaskList[0].FileName);
                     currentTask = 0;
-                    UpadtePlayerState();
+                    UpdatePlayerState();
                 }
                 catch (Exception exc)
                 {
@@ -1217,10 +1217,10 @@ namespace Brarovo.UI.VideoUtils.Player
                             worker.Start();
                             worker.Join();
                             // Switches the entry to the newest AVI copy before the first playback
-                            // starts. For WMF, nextFileTmp1 stays null and the entry keeps its
+                            // starts. For WMF, nextFileTmp stays null and the entry keeps its
                             // name.
-                            if (nextFileTmp1 != null)
-                                currentTaskList[currentDownloadTask].FileName = nextFileTmp1;
+                            if (nextFileTmp != null)
+                                currentTaskList[currentDownloadTask].FileName = nextFileTmp;
                             StartPlay();
                         }
                         else
@@ -1231,7 +1231,7 @@ namespace Brarovo.UI.VideoUtils.Player
                                     worker.Join();
                                     return 0;
                                 },
-                                nextFileTmp1, IsPlayedNow());
+                                nextFileTmp, IsPlayedNow());
                     }
                     lastFileSize = size;
                     fileWatcher.EnableRaisingEvents = true;
@@ -1332,8 +1332,8 @@ namespace Brarovo.UI.VideoUtils.Player
                 if (fileTypeContainer == VideoFileContainer.AviFormat)
                 {
                     // Each AVI round writes to a new, uniquely named file beside the target.
-                    // nextFileTmp1 keeps that name, and the reload or StartPlay uses it.
-                    nextFileTmp1 = Path.Combine(
+                    // nextFileTmp keeps that name, and the reload or StartPlay uses it.
+                    nextFileTmp = Path.Combine(
                         new FileInfo(currentTaskList[currentDownloadTask].FileName).DirectoryName,
                         Guid.NewGuid().ToString() + ".avi");
                 }
@@ -1352,9 +1352,9 @@ namespace Brarovo.UI.VideoUtils.Player
                         }
                     case VideoFileContainer.AviFormat:
                         {
-                            Brarovo.AviFile.AviManager.CopyAvi(tmpFile, nextFileTmp1,
+                            Brarovo.AviFile.AviManager.CopyAvi(tmpFile, nextFileTmp,
                                                                   0, currentTaskList[currentDownloadTask].ExpectedDuration);
-                            currentDownloaded = Brarovo.VideoUtils.IPCameraUtils.GetAviFileLength(nextFileTmp1);
+                            currentDownloaded = Brarovo.VideoUtils.IPCameraUtils.GetAviFileLength(nextFileTmp);
                             break;
                         }
                     default:

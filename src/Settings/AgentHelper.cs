@@ -241,15 +241,15 @@ namespace Brarovo.UI.VideoUtils.Settings
                 return;
 
             //получим время для каждого адреса
-            long maxTime = -1;
+            long fastTime = -1;
             string fastAddress = null;
 
             foreach (var address in addresses)
             {
                 var time = PingAddress(address, 1000);
                 // Skips unreachable addresses and any not strictly faster than the best so far;
-                // maxTime -1 means nothing accepted yet.
-                if (!time.HasValue || (maxTime >= 0 && maxTime <= time.Value)) continue;
+                // fastTime -1 means nothing accepted yet.
+                if (!time.HasValue || (fastTime >= 0 && fastTime <= time.Value)) continue;
                 // если мы имеем лучшее для этого адреса время, 
                 // то проверим так же, что бы camerapacket указывал на этот же адрес
                 var testRequest = new RequestToAgent(1000);
@@ -259,7 +259,7 @@ namespace Brarovo.UI.VideoUtils.Settings
                 if (testRequest.ReadSync<VideoStorageCfgList>(MakeVideoServiceUrl(address, VideoServerPort) + ClientCommands.StorageCfgCmd) == null)
                     continue;
 
-                maxTime = time.Value;
+                fastTime = time.Value;
                 fastAddress = address;
             }
 
@@ -270,7 +270,7 @@ namespace Brarovo.UI.VideoUtils.Settings
             if (!String.IsNullOrEmpty(fastAddress) && AgentInfos.TryGetValue(agentId, out urlInfo))
             {
                 urlInfo.Address = fastAddress;
-                Log.Info(String.Format("Using '{0}' address for agent {1} with roundtrip time {2} ms", fastAddress, agentId, maxTime));
+                Log.Info(String.Format("Using '{0}' address for agent {1} with roundtrip time {2} ms", fastAddress, agentId, fastTime));
             }
         }
 

@@ -105,7 +105,7 @@ namespace Brarovo.UI.VideoUtils.Settings
                 from = from.AddSeconds(0.5);
 
                 VideoCacheFileInfo result = null;
-                var resultExsessed = 0.0;
+                var resultExceeded = 0.0;
                 VideoCacheFileInfo lastBeforeFrom = null;
                 var lastBeforeFromSecondsBefore = -60.0;
 
@@ -118,10 +118,10 @@ namespace Brarovo.UI.VideoUtils.Settings
                     var beforeExceeded = (from - cacheFileInfo.StartTime).TotalSeconds;
                     if (beforeExceeded > -2 && afterExceeded > 2)
                     {
-                        if (result == null || resultExsessed < afterExceeded)
+                        if (result == null || resultExceeded < afterExceeded)
                         {
                             result = cacheFileInfo;
-                            resultExsessed = afterExceeded;
+                            resultExceeded = afterExceeded;
                         }
                     }
                     else if (beforeExceeded < 0 && lastBeforeFromSecondsBefore < beforeExceeded)

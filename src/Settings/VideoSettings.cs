@@ -85,10 +85,10 @@ namespace Brarovo.UI.VideoUtils.Settings {
             Instance = (VideoSettings) formatter.Deserialize(reader);
 
             // Правка старого формата
-            foreach (IPCameraSettings ipCameraSettingse in Instance.IpCameras) {
+            foreach (IPCameraSettings ipCameraSettings in Instance.IpCameras) {
               // Files in the old format have no camera model; such cameras are treated as Axis.
-              if (string.IsNullOrEmpty(ipCameraSettingse.Model)) {
-                ipCameraSettingse.Model = VideoDriverType.AxisCameraDriver;
+              if (string.IsNullOrEmpty(ipCameraSettings.Model)) {
+                ipCameraSettings.Model = VideoDriverType.AxisCameraDriver;
               }
             }
           }

@@ -15,7 +15,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         /// A static Dictionary with no lock, so concurrent calls to Create for a new agent could
         /// race on Add.
         /// </summary>
-        private static readonly Dictionary<Guid, Type> DownlaodType = new Dictionary<Guid, Type>();
+        private static readonly Dictionary<Guid, Type> DownloaderTypes = new Dictionary<Guid, Type>();
 
         // ReSharper disable once SuggestBaseTypeForParameter
         public static BaseVideoDownloader Create(IDownloaderCallback cache, Guid agentId)
@@ -27,7 +27,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                 return new VideoDownloaderLocal(cache);
             }
             Type type;
-            if (!DownlaodType.TryGetValue(agentId, out type))
+            if (!DownloaderTypes.TryGetValue(agentId, out type))
             {
                 var url = AgentHelper.GetAgentUrl(agentId);
                 // A blocking call to the agent; it runs only the first time each agent id is seen.
@@ -41,7 +41,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                 // A failed lookup is not cached, so it is retried on the next call.
                 if (type != null)
                 {
-                    DownlaodType.Add(agentId, type);
+                    DownloaderTypes.Add(agentId, type);
                 }
             }
             // If the encoder could not be determined, the HTTP VideoDownloader is used.

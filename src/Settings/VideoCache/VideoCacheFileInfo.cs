@@ -65,8 +65,8 @@ namespace Brarovo.UI.VideoUtils.Settings.VideoCache
 		/// <summary>
 		/// Конструктор
 		/// </summary>
-		public VideoCacheFileInfo(VideoCacheFileInfo videoCachFileInfo)
-            : this(videoCachFileInfo.fileName, videoCachFileInfo.startTime, videoCachFileInfo.fileDuration, videoCachFileInfo.cameraId)
+		public VideoCacheFileInfo(VideoCacheFileInfo videoCacheFileInfo)
+            : this(videoCacheFileInfo.fileName, videoCacheFileInfo.startTime, videoCacheFileInfo.fileDuration, videoCacheFileInfo.cameraId)
         {
 		}
         /// <summary>
