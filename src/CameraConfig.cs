@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
-using ValueTypeExtensions = Brarovo.Common.Extensions.ValueTypeExtensions;
+using Brarovo.Common.Extensions;
 using Brarovo.Framework.Data;
 using Brarovo.VideoUtils.Protocol;
 using Brarovo.UI.VideoUtils.Settings;
@@ -205,7 +205,7 @@ namespace Brarovo.UI.VideoUtils
         private void sbStorageEdit_Click(object sender, EventArgs e)
         {
             using (var storageEditForm = new VideoStorageEdit(
-                AgentHelper.GetAgentUrl(ValueTypeExtensions.GetValueOrFakeDefault(camera.AgentId)),
+                AgentHelper.GetAgentUrl(camera.AgentId.GetValueOrFakeDefault()),
                 CameraWrapper.GetAllFromEntity(),
                 new CameraWrapper(camera),
                 CameraWrapper.IsNewCamera(camera)))

@@ -54,8 +54,7 @@ namespace Brarovo.UI.VideoUtils
         /// </summary>
         static StorageCfg()
         {
-            var defDevPath = Guid.Empty;
-            DefCamera = new CameraWrapper(defDevPath.ToString(), Resources.VideoStorageEditDefaultSettings);
+            DefCamera = new CameraWrapper(Guid.Empty.ToString(), Resources.VideoStorageEditDefaultSettings);
         }
 
         public StorageCfg(VideoStorageCfg videoStorageCfg)
@@ -120,7 +119,7 @@ namespace Brarovo.UI.VideoUtils
             get { return MaxTime / 3600; }
             // The hours are converted to seconds in uint without a checked context, so values
             // above 1193046 hours wrap around.
-            set { MaxTime = (uint)value * 3600; }
+            set { MaxTime = value * 3600; }
         }
 
         /// <summary>

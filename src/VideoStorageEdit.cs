@@ -635,7 +635,7 @@ namespace Brarovo.UI.VideoUtils
                 return;
             }
 
-            var toolTipInfo = (ToolTipControlInfo)null;
+            ToolTipControlInfo toolTipInfo = null;
             var view = gridVideoSettings.GetViewAt(e.ControlMousePosition) as GridView;
 
             if (view == null)

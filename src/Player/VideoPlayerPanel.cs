@@ -983,9 +983,9 @@ namespace Brarovo.UI.VideoUtils.Player
         {
             Boolean foundMedia = HaveMedia();
             // Every menu item is disabled while no media is loaded.
-            foreach (Object item in ContextMenu.MenuItems)
+            foreach (MenuItem item in ContextMenu.MenuItems)
             {
-                ((MenuItem)item).Enabled = foundMedia;
+                item.Enabled = foundMedia;
             }
         }
 
@@ -1288,7 +1288,7 @@ namespace Brarovo.UI.VideoUtils.Player
             // When the first four bytes match this signature, the download is handled as AVI. Any
             // other header is handled as WMF. A file shorter than four bytes leaves the container
             // unset, and the worker returns.
-            if (h[0] == (Byte)0x52 && h[1] == (Byte)0x49 && h[2] == (Byte)0x46 && h[3] == (Byte)0x46)
+            if (h[0] == 0x52 && h[1] == 0x49 && h[2] == 0x46 && h[3] == 0x46)
             {
                 fileTypeContainer = VideoFileContainer.AviFormat;
                 // The target name gets the avi extension so the player opens it as AVI.

@@ -128,7 +128,6 @@ namespace Brarovo.UI.VideoUtils.Settings
                     {
                         lastBeforeFrom = cacheFileInfo;
                         lastBeforeFromSecondsBefore = beforeExceeded;
-                        lastBeforeFrom = cacheFileInfo;
                     }
                 }
                 return result ?? lastBeforeFrom;

@@ -86,9 +86,9 @@ namespace Brarovo.UI.VideoUtils.VideoCache
             }
             if (e != null)
             {
-                if (e as System.Net.WebException != null)
+                var webException = e as System.Net.WebException;
+                if (webException != null)
                 {
-                    var webException = (System.Net.WebException)e;
                     // A ContentLength of -1 (unknown length) counts as no body here, so the
                     // exception message is used instead.
                     if (webException.Response != null && (webException.Response.ContentLength > 0))
@@ -96,7 +96,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
                         var buffer = new Byte[1024];
                         while (true)
                         {
-                            var read = webException.Response.GetResponseStream().Read(buffer, 0, 1024);
+                            var read = webException.Response.GetResponseStream().Read(buffer, 0, buffer.Length);
                             if (read <= 0)
                             {
                                 break;

@@ -27,9 +27,7 @@ namespace Brarovo.UI.VideoUtils.VideoCache
         {
             get
             {
-                var dtDiff = End - Start;
-                var duration = (long)dtDiff.TotalSeconds;
-                return duration;
+                return (long)(End - Start).TotalSeconds;
             }
         }
 
