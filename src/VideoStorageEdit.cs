@@ -551,14 +551,14 @@ namespace Brarovo.UI.VideoUtils
         {
             // Disk names are unique because UpdateDiscInfo adds each root only once, so
             // ToDictionary does not meet a duplicate key.
-            var dicsDict = discInfo.ToDictionary(inf => inf.DiscName,
+            var discDict = discInfo.ToDictionary(inf => inf.DiscName,
                                                  inf => inf.MinDisc);
             foreach (var stC in storageCfgList)
             {
                 var disc = GetDiscName(stC.Path);
-                if (disc != null && dicsDict.ContainsKey(disc))
+                if (disc != null && discDict.ContainsKey(disc))
                 {
-                    stC.MinDisc = dicsDict[disc];
+                    stC.MinDisc = discDict[disc];
                 }
             }
         }

@@ -30,7 +30,7 @@ namespace Brarovo.UI.VideoUtils.Player
         private Camera currentEventCamera;
         private readonly VideoPlayerPanel videoPlayerPanel;
 
-        private static readonly LazyObject<IEnumerable<string>> LocalAddreses = new LazyObject<IEnumerable<string>>(() =>
+        private static readonly LazyObject<IEnumerable<string>> LocalAddresses = new LazyObject<IEnumerable<string>>(() =>
         {
             return new List<string>(Dns.GetHostEntry(Dns.GetHostName()).AddressList
                 .Where(i => i.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
@@ -59,7 +59,7 @@ namespace Brarovo.UI.VideoUtils.Player
             // Throws when the agent URL cannot be resolved, because Uri rejects null.
             var uri = new Uri(url);
             if (uri.IsLoopback || uri.Host == "127.0.0.1" || uri.Host.ToLower() == Localhost ||
-                LocalAddreses.Value.Any(i => i == uri.Host))
+                LocalAddresses.Value.Any(i => i == uri.Host))
             {
                 Log.InfoFormat("host {0} is local", uri);
                 return true;
